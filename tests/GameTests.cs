@@ -58,7 +58,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void AnotherContactCostsNothing () {
+	public void OnlyThePlayersContactCostsAPoint () {
 		Play ("");
 		Of (typeof (ElephantWalk)).gameObject.tag = "Untagged";
 		var output = new StringWriter ();
