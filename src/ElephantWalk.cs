@@ -56,7 +56,7 @@ public class ElephantWalk : MonoBehaviour {
 
 		speed = Mathf.Min (1, speed);
 
-		if (speed > 0) 
+		if (speed != 0) 
 		{
 			// Movement ramps from standstill to full speed over about one second of walking.
 			currentspeed = Mathf.Min (1, currentspeed + Time.deltaTime);

@@ -29,6 +29,8 @@ public class GameTests {
 		Assert.Equal (-5, Degrees (elephant.forward.x), 1);
 		Assert.Equal (0.81f, elephant.position.z, 2);
 		Assert.InRange (elephant.Find ("leg1").localPosition.y + elephant.Find ("leg2").localPosition.y, 0, 0.05f);
+		Play ("50 S");
+		Assert.Equal (-0.25f, Of (typeof (ElephantWalk)).position.z, 2);
 	}
 
 	[Theory]
