@@ -9,7 +9,7 @@ public class Win : MonoBehaviour {
 	/// <summary>
 	/// Any collider entering the trigger ends the game; this needs a Score in the scene.
 	/// </summary>
-	void OnTriggerEnter(Collider collision)
+	void OnTriggerEnter(Collider other)
 	{
 		Score sc = (Score) FindObjectOfType(typeof(Score));
 		sc.Win ();
